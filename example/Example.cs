@@ -22,7 +22,6 @@ public static class Example {
 		Console.WriteLine ("next: " + MadLevel.currentLevelName);
 	}
 
-	// Loads the level through MadLevel and builds its scene
 	public static GameLevels Load (string name) {
 		MadLevel.levels = new () { ("Level 1", "Game", "0"), ("Level 2", "Game", "1"), ("Level 3", "Game", "2") };
 		MadLevel.LoadLevelByName (name);
@@ -47,8 +46,7 @@ public static class Example {
 		level.SoundClick = new AudioClip { name = "click" };
 		level.WinSound = new AudioClip { name = "win" };
 		level.FailSound = new AudioClip { name = "fail" };
-		level.insImage = new GameObject ("Hint");
-		level.insImage.AddComponent<Image> ();
+		level.insImage = new GameObject ("Hint").AddComponent<Image> ().gameObject;
 		var jhon = new GameObject ("Jhon");
 		jhon.AddComponent<NavMeshAgent> ();
 		jhon.AddComponent<Animator> ();

@@ -36,7 +36,7 @@ namespace UnityEngine {
 
 		public T GetComponent<T> () => parts.OfType<T> ().FirstOrDefault ();
 		public void SetActive (bool value) => activeInHierarchy = value;
-		public static GameObject Find (string name) => all.Find (g => g.activeInHierarchy && g.name == name);
+		public static GameObject Find (string name) => all.Find (g => g.name == name);
 
 		public void SendMessage (string message, object value) => parts.OfType<MonoBehaviour> ().ToList ().ForEach (b => b.Send (message, value));
 	}

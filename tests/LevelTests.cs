@@ -43,7 +43,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void FiftySecondsInAnAdShowsAndTheTimeRunsOut () {
+	public void AdAndTimeOutAtFiftySeconds () {
 		level.OK ();
 		LevelManage.ins.levelTime = 50;
 		Example.Run (49.75f);
