@@ -165,6 +165,7 @@ public class GameLevels : MonoBehaviour {
 		// Saves completion under the current level name and sets the flag WaitForAnimation checks.
 		MadLevelProfile.SetCompleted (MadLevel.currentLevelName, true);
 		completed = true;
+		StartCoroutine (WaitForAnimation ());
 	}
 
 	IEnumerator WaitForAnimation () {

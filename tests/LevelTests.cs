@@ -38,8 +38,8 @@ public class LevelTests {
 		jhon.GoBack = true;
 		Example.Run (4.25f);
 		Assert.Equal (("CFPP moves", "1350 $", "Walk", jhon.PointToMove.position), (Up, level._totalScore.text, jhon.anim.state, jhon.agent.destination));
-		Example.Run (3);
-		Assert.Equal (("Success", 1, 1), (Up, PlayerPrefs.GetInt ("Level 2 completed"), ConsoliAds.Instance.last));
+		Example.Run (5.25f);
+		Assert.Equal (("Success", 1, 1, "Level 3", "2"), (Up, PlayerPrefs.GetInt ("Level 2 completed"), ConsoliAds.Instance.last, MadLevel.currentLevelName, MadLevel.arguments));
 	}
 
 	[Fact]
